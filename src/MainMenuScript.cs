@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[Serializable]
+public class MainMenuScript : MonoBehaviour
+{
+
+    public Text highScoreText;
+
+    public virtual void Start()
+    {
+        (animation as Animation).Play("menufadein");
+        // Shows 0 until a highscore has been stored, since GetInt defaults to 0.
+        highScoreText.text = Convert.ToString(PlayerPrefs.GetInt("highscore"));
+    }
+
+    public virtual void Update()
+    {
+
+        var enter = true;
+
+        if (Input.GetKeyDown(KeyCode.Escape))
+            Application.Quit();
+
+        // The comparison with true is just the key-down result.
+        if (Input.GetKeyDown("space") == enter)
+            Application.LoadLevel("game");
+
+        // Any touch in any phase starts the game, including a held one.
+        if (Input.touchCount != 0)
+            Application.LoadLevel("game");
+
+    }
+
+    public virtual void Main() { }
+}

@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class gamefade : MonoBehaviour
+{
+
+    /// <summary>
+    /// Plays the fadein clip once when the game scene loads.
+    /// </summary>
+    public virtual void Start()
+    {
+        (animation as Animation).Play("fadein");
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void Main() { }
+}

@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class gameoverfade : MonoBehaviour
+{
+
+    public virtual void Start()
+    {
+        (animation as Animation).Play("gameoverfadein");
+    }
+
+    public virtual void Update()
+    {
+
+        // Escape quits the application from the game-over screen.
+        if (Input.GetKeyDown(KeyCode.Escape))
+            Application.Quit();
+
+    }
+
+    public virtual void Main() { }
+}
