@@ -137,7 +137,6 @@ namespace UnityEngine
 
     public enum ForceMode2D
     {
-        Force,
         Impulse
     }
 
@@ -149,10 +148,10 @@ namespace UnityEngine
 
         public Vector2 velocity;
 
+        // Only impulses are given: the velocity changes at once.
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
-            var scale = (mode == ForceMode2D.Impulse ? 1 : Time.deltaTime) / this.mass;
-            this.velocity = new Vector2(this.velocity.x + force.x * scale, this.velocity.y + force.y * scale);
+            this.velocity = new Vector2(this.velocity.x + force.x / this.mass, this.velocity.y + force.y / this.mass);
         }
     }
 
