@@ -21,11 +21,11 @@ public class SetScript : MonoBehaviour
         if ((other.gameObject as GameObject).tag == "Player")
         {
 
-            var nr = UnityEngine.Random.Range(0, ((sets as System.Array).Length - 1));
+            var nr = UnityEngine.Random.Range(0, ((sets as System.Array).Length));
 
             // Redraws until another set is picked, so this set never moves itself.
             while (sets[nr] == gameObject)
-                nr = UnityEngine.Random.Range(0, ((sets as System.Array).Length - 1));
+                nr = UnityEngine.Random.Range(0, ((sets as System.Array).Length));
 
             // The picked set lands 38 units ahead, e.g. x 100 sends it to 138.
             var xpos = (gameObject.transform.position.x + 38);

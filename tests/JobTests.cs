@@ -155,7 +155,8 @@ public class JobTests
         var sets = GameObject.FindGameObjectsWithTag("set");
         Assert.Contains(sets, s => s.transform.position.x == 23.3f);
         var stage = Find("main camera").GetComponent<StageScript>();
-        for (var i = 0; i < 10; i++)
+        var last = false;
+        for (var i = 0; i < 20; i++)
         {
             var t = sets[stage.t].transform.position.x;
             var k = sets[stage.k].transform;
@@ -163,7 +164,13 @@ public class JobTests
             Example.Play("1");
             Assert.Equal(t + 50, k.position.x, 0.001);
             Assert.NotEqual(stage.t, stage.k);
+            last |= stage.t == 2 || stage.k == 2;
         }
+        Assert.True(last);
+        var ahead = stage.transform.position.x + 23.3f;
+        for (var i = 0; i < 40; i++)
+            stage.Start();
+        Assert.All(sets, s => Assert.Equal(ahead, s.transform.position.x));
     }
 
     [Fact]
@@ -179,6 +186,7 @@ public class JobTests
             Assert.Equal(x, entered.position.x);
             Assert.Contains(sets, s => s.transform != entered && s.transform.position.x == x + 38);
         }
+        Assert.Equal(2, sets.Count(s => s.transform.position.x == x + 38));
     }
 
     [Fact]
