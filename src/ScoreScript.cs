@@ -26,7 +26,7 @@ public class ScoreScript : MonoBehaviour
         {
             // One point per base contact. The text shows only the number.
             this.points ++;
-            this.buttonText.text = (Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, this.points) as string);
+            this.buttonText.text = Convert.ToString(this.points);
         }
     }
 
