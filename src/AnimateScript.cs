@@ -12,7 +12,7 @@ public class AnimateScript : MonoBehaviour
     {
         if (other.gameObject.tag == "Player")
         {
-            (animation as Animation).Play("set1_pillar0");
+            animation.Play("set1_pillar0");
         }
     }
 

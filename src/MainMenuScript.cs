@@ -10,7 +10,7 @@ public class MainMenuScript : MonoBehaviour
 
     public virtual void Start()
     {
-        (animation as Animation).Play("menufadein");
+        animation.Play("menufadein");
         // Shows 0 until a highscore has been stored, since GetInt defaults to 0.
         highScoreText.text = Convert.ToString(PlayerPrefs.GetInt("highscore"));
     }

@@ -27,7 +27,7 @@ public class PlayerScript : MonoBehaviour
 
     public virtual void Start()
     {
-        (rigidbody2D as Rigidbody2D).gravityScale = 10;
+        rigidbody2D.gravityScale = 10;
     }
 
     public virtual void Update()
@@ -37,13 +37,13 @@ public class PlayerScript : MonoBehaviour
 
         // Each space press gives one downward impulse of 1000.
         if (Input.GetKeyDown("space") == enter)
-            (rigidbody2D as Rigidbody2D).AddForce(this.keyforce, this.mode);
+            rigidbody2D.AddForce(this.keyforce, this.mode);
 
         if (Input.touchCount > 0)
         {
             // Only the first touch's Began phase counts, so holding does not repeat the push.
             if (Input.GetTouch(0).phase == TouchPhase.Began)
-                (rigidbody2D as Rigidbody2D).AddForce(this.keyforce, this.mode);
+                rigidbody2D.AddForce(this.keyforce, this.mode);
         }
 
     }
@@ -51,20 +51,20 @@ public class PlayerScript : MonoBehaviour
     public virtual void OnCollisionEnter2D(Collision2D other)
     {
 
-        (animation as Animation).Play("final");
+        animation.Play("final");
 
         // A base contact pushes up by 100 and resets horizontal speed to 20. Vertical speed is
         // kept.
         if (other.gameObject.tag == "base")
         {
-            (rigidbody2D as Rigidbody2D).AddForce(this.baseforce, this.mode);
+            rigidbody2D.AddForce(this.baseforce, this.mode);
 
             var xpos = this.startspeed.x;
-            var tempPos = (rigidbody2D as Rigidbody2D).velocity;
+            var tempPos = rigidbody2D.velocity;
 
             tempPos.x = xpos;
 
-            (rigidbody2D as Rigidbody2D).velocity = tempPos;
+            rigidbody2D.velocity = tempPos;
         }
 
 

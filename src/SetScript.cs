@@ -18,14 +18,14 @@ public class SetScript : MonoBehaviour
         // Refetched on every trigger so the list holds the current sets.
         sets = GameObject.FindGameObjectsWithTag("set");
 
-        if ((other.gameObject as GameObject).tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
 
-            var nr = UnityEngine.Random.Range(0, ((sets as System.Array).Length));
+            var nr = UnityEngine.Random.Range(0, sets.Length);
 
             // Redraws until another set is picked, so this set never moves itself.
             while (sets[nr] == gameObject)
-                nr = UnityEngine.Random.Range(0, ((sets as System.Array).Length));
+                nr = UnityEngine.Random.Range(0, sets.Length);
 
             // The picked set lands 38 units ahead, e.g. x 100 sends it to 138.
             var xpos = (gameObject.transform.position.x + 38);

@@ -17,11 +17,11 @@ public class StageScript : MonoBehaviour
         // At start, one random set is placed 23.3 units past this object.
         sets = GameObject.FindGameObjectsWithTag("set");
 
-        var rand1 = UnityEngine.Random.Range(0, ((sets as System.Array).Length));
-        var rand2 = UnityEngine.Random.Range(0, ((sets as System.Array).Length));
+        var rand1 = UnityEngine.Random.Range(0, sets.Length);
+        var rand2 = UnityEngine.Random.Range(0, sets.Length);
 
         while (rand2 == rand1)
-            rand2 = UnityEngine.Random.Range(0, ((sets as System.Array).Length));
+            rand2 = UnityEngine.Random.Range(0, sets.Length);
 
         var xpos = (gameObject.transform.position.x + 23.3f);
         var tempPos = sets[rand1].transform.position;
@@ -48,13 +48,13 @@ public class StageScript : MonoBehaviour
 
             sets[this.k].transform.position = tempPos;
 
-            this.t = UnityEngine.Random.Range(0, ((sets as System.Array).Length));
-            this.k = UnityEngine.Random.Range(0, ((sets as System.Array).Length));
+            this.t = UnityEngine.Random.Range(0, sets.Length);
+            this.k = UnityEngine.Random.Range(0, sets.Length);
 
             // The int overload of Random.Range excludes its upper bound, so picks run from 0 to
             // Length-1. Two distinct picks need at least two sets.
             while (this.k == this.t)
-                this.k = UnityEngine.Random.Range(0, ((sets as System.Array).Length));
+                this.k = UnityEngine.Random.Range(0, sets.Length);
 
         }
 

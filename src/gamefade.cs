@@ -10,7 +10,7 @@ public class gamefade : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        (animation as Animation).Play("fadein");
+        animation.Play("fadein");
     }
 
     public virtual void Update()

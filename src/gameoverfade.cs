@@ -7,7 +7,7 @@ public class gameoverfade : MonoBehaviour
 
     public virtual void Start()
     {
-        (animation as Animation).Play("gameoverfadein");
+        animation.Play("gameoverfadein");
     }
 
     public virtual void Update()
