@@ -18,13 +18,10 @@ public class MainMenuScript : MonoBehaviour
     public virtual void Update()
     {
 
-        var enter = true;
-
         if (Input.GetKeyDown(KeyCode.Escape))
             Application.Quit();
 
-        // The comparison with true is just the key-down result.
-        if (Input.GetKeyDown("space") == enter)
+        if (Input.GetKeyDown("space"))
             Application.LoadLevel("game");
 
         // Any touch in any phase starts the game, including a held one.

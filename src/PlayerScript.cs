@@ -33,10 +33,8 @@ public class PlayerScript : MonoBehaviour
     public virtual void Update()
     {
 
-        var enter = true;
-
         // Each space press gives one downward impulse of 1000.
-        if (Input.GetKeyDown("space") == enter)
+        if (Input.GetKeyDown("space"))
             rigidbody2D.AddForce(this.keyforce, this.mode);
 
         if (Input.touchCount > 0)
