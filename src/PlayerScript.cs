@@ -57,12 +57,11 @@ public class PlayerScript : MonoBehaviour
         {
             rigidbody2D.AddForce(this.baseforce, this.mode);
 
-            var xpos = this.startspeed.x;
-            var tempPos = rigidbody2D.velocity;
+            var velocity = rigidbody2D.velocity;
 
-            tempPos.x = xpos;
+            velocity.x = this.startspeed.x;
 
-            rigidbody2D.velocity = tempPos;
+            rigidbody2D.velocity = velocity;
         }
 
 
